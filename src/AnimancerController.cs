@@ -100,6 +100,21 @@ public class AnimancerController : MonoBehaviour
         animancerComponent.Play(jumpMidClip, 0.45f, FadeMode.FromStart);
     }
 
+    public void IdleJumpStartAnimation()
+    {
+        animancerComponent.Play(jumpStartClip, 0.15f, FadeMode.FromStart);
+    }
+
+    public void RunningJumpStartAnimaiton()
+    {
+        animancerComponent.Play(runningJumpStartTransition, 0.15f, FadeMode.FromStart);
+    }
+
+    public void FinalJumpAnimation()
+    {
+        animancerComponent.Play(jumpFinalClip, 0.15f, FadeMode.FromStart);
+    }
+
     #region JumpEvents
 
     void ds()

@@ -35,6 +35,7 @@ public class SoundManager : MonoBehaviour
 
     void OnEnable()
     {
+        EventsManager.LevelFail += GameOverSound;
     }
 
     void GameOverSound()
@@ -44,6 +45,7 @@ public class SoundManager : MonoBehaviour
 
     void OnDisable()
     {
+        EventsManager.LevelFail -= GameOverSound;
     }
     
     

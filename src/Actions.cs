@@ -1,0 +1,6 @@
+using System;
+
+public static class Actions
+{
+    public static Action OnEscape;
+}
