@@ -41,7 +41,7 @@ public class Tweener : Tween { }
 class TweenUpdater : MonoBehaviour
 {
     static TweenUpdater instance;
-    List<Tween> tweens = new List<Tween>();
+    List<Tween> tweens = new();
 
     internal static Tweener Run(float duration, Action<float> apply)
     {

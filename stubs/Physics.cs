@@ -51,7 +51,7 @@ public class Rigidbody : Component
 
 public static class Physics
 {
-    static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+    static HashSet<(Collider, Collider)> touching = new();
 
     internal static List<T> Active<T>() =>
         GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToList();

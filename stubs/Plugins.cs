@@ -75,7 +75,7 @@ namespace UnityEngine.UI
 {
     public class Button : Component
     {
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick = new();
 
         public class ButtonClickedEvent
         {

@@ -49,8 +49,8 @@ public class Object
 
 public class GameObject : Object
 {
-    internal static List<GameObject> all = new List<GameObject>();
-    internal List<Component> components = new List<Component>();
+    internal static List<GameObject> all = new();
+    internal List<Component> components = new();
     public string tag = "Untagged";
     public int layer;
     public bool activeSelf { get; private set; } = true;
@@ -171,7 +171,7 @@ public class MonoBehaviour : Component
 public class Transform : Component
 {
     Transform parentTransform;
-    internal List<Transform> children = new List<Transform>();
+    internal List<Transform> children = new();
     public Vector3 localPosition;
     public Quaternion localRotation = Quaternion.identity;
 
@@ -210,7 +210,7 @@ public class Transform : Component
 // The host's handle on the player loop.
 public static class Engine
 {
-    internal static List<Object> pending = new List<Object>();
+    internal static List<Object> pending = new();
 
     // One frame: Start for new behaviours, Update in order, the physics step, the deferred destroys.
     public static void RunFrame(float deltaTime)
@@ -258,13 +258,13 @@ public static class Debug
 
 public static class Random
 {
-    static System.Random random = new System.Random();
+    static System.Random random = new();
     public static int Range(int min, int max) => random.Next(min, max);
 }
 
 public static class PlayerPrefs
 {
-    static Dictionary<string, int> ints = new Dictionary<string, int>();
+    static Dictionary<string, int> ints = new();
     public static int GetInt(string key) => ints.GetValueOrDefault(key);
     public static void SetInt(string key, int value) => ints[key] = value;
     public static bool HasKey(string key) => ints.ContainsKey(key);
@@ -275,8 +275,8 @@ public enum KeyCode { Space, Escape, W, A, S, D, UpArrow, DownArrow, LeftArrow, 
 public static class Input
 {
     // The keys the host holds down.
-    public static HashSet<KeyCode> held = new HashSet<KeyCode>();
-    static HashSet<KeyCode> before = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
+    public static HashSet<KeyCode> held = new();
+    static HashSet<KeyCode> before = new(), down = new();
 
     internal static void NextFrame()
     {
@@ -339,8 +339,8 @@ public class ParticleSystem : Component
 
 public class Material : Object
 {
-    Dictionary<string, float> floats = new Dictionary<string, float>();
-    HashSet<string> keywords = new HashSet<string>();
+    Dictionary<string, float> floats = new();
+    HashSet<string> keywords = new();
     public string[] shaderKeywords => keywords.ToArray();
     public void SetFloat(string name, float value) => floats[name] = value;
     public float GetFloat(string name) => floats.GetValueOrDefault(name);
