@@ -207,7 +207,7 @@ public static class GameScene
             + $" | start {Shown(refs.StartPanelCanvasGroup)} in-game {Shown(refs.inGameCanvasGroup)} fail {Shown(refs.levelFailCanvasGroup)}"
             + $" complete {Shown(refs.LevelOCmpletePanel)} flash {refs.flash.alpha:0.00} | camera={CameraSetup.instance.VirtualCamera.m_Follow?.name}"
             + $" | vine={(vine ? $"swaying at {vine.transform.position} turned {vine.transform.localEulerAngles.y:0}" : "still branch")}"
-            + $" | heart y={GameObject.Find("Heart")?.transform.position.y:0.00} follower={GameObject.Find("Follower")?.transform.position}"
+            + $" | follower={GameObject.Find("Follower")?.transform.position} heart={GameObject.Find("Heart")?.transform.position}"
             + $" | rope={GameObject.Find("RopeBody")?.transform.position}";
     }
 

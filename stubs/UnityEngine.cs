@@ -30,7 +30,7 @@ public class Object
         if (position != null)
         {
             go.transform.localPosition = position.Value;
-            go.transform.localRotation = rotation;
+            go.transform.rotation = rotation;
         }
         foreach (var c in map.Values.OfType<Component>())
             for (var t = c.GetType(); t != typeof(Component); t = t.BaseType)
@@ -106,7 +106,7 @@ public class GameObject : Object
         map[transform] = go.transform;
         go.transform.parent = parent;
         go.transform.localPosition = transform.localPosition;
-        go.transform.localRotation = transform.localRotation;
+        go.transform.rotation = transform.rotation;
         foreach (var c in components.Skip(1))
         {
             var copy = (Component)c.MemberwiseCopy();
@@ -136,7 +136,7 @@ public class Component : Object
 {
     public GameObject gameObject { get; internal set; }
     public Transform transform => gameObject.transform;
-    public new string name { get => gameObject.name; set => gameObject.name = value; }
+    public new string name => gameObject.name;
     public T GetComponent<T>() => gameObject.GetComponent<T>();
     public bool TryGetComponent<T>(out T component) => (component = GetComponent<T>()) != null;
     public bool CompareTag(string tag) => gameObject.tag == tag;
@@ -173,38 +173,36 @@ public class Transform : Component
     Transform parentTransform;
     internal List<Transform> children = new();
     public Vector3 localPosition;
-    public Quaternion localRotation = Quaternion.identity;
+    public Quaternion rotation;
 
-    // Setting the parent keeps the world position and rotation.
+    // Setting the parent keeps the world position.
     public Transform parent
     {
         get => parentTransform;
         set
         {
             var p = position;
-            var r = rotation;
             parentTransform?.children.Remove(this);
             parentTransform = value;
             value?.children.Add(this);
             position = p;
-            rotation = r;
         }
     }
 
     public Vector3 position
     {
-        get => parent ? parent.position + parent.rotation * localPosition : localPosition;
-        set => localPosition = parent ? Quaternion.Inverse(parent.rotation) * (value - parent.position) : value;
+        get => parent ? parent.position + localPosition : localPosition;
+        set => localPosition = parent ? value - parent.position : value;
     }
 
-    public Quaternion rotation
+    public Vector3 localEulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+
+    // Faces a direction by turning about Y.
+    public Vector3 forward
     {
-        get => parent ? parent.rotation * localRotation : localRotation;
-        set => localRotation = parent ? Quaternion.Inverse(parent.rotation) * value : value;
+        get => new Vector3(MathF.Sin(rotation.eulerAngles.y * MathF.PI / 180), 0, MathF.Cos(rotation.eulerAngles.y * MathF.PI / 180));
+        set => localEulerAngles = new Vector3(0, MathF.Atan2(value.x, value.z) * 180 / MathF.PI, 0);
     }
-
-    public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-    public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 }
 
 // The host's handle on the player loop.
