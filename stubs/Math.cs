@@ -19,7 +19,6 @@ public struct Vector3
     public static Vector3 down => new Vector3(0, -1, 0);
     public static Vector3 left => new Vector3(-1, 0, 0);
     public static Vector3 right => new Vector3(1, 0, 0);
-    public static Vector3 forward => new Vector3(0, 0, 1);
 
     public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
     public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
@@ -37,7 +36,6 @@ public struct Vector3
 public struct Quaternion
 {
     public Vector3 eulerAngles;
-    public static Quaternion identity => default;
     public static Quaternion Euler(Vector3 euler) => new() { eulerAngles = euler };
 }
 
