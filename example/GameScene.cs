@@ -79,7 +79,6 @@ public static class GameScene
         pc.controller = controller;
         pc.animancerController = animancer;
         pc.playerSpeed = 3;
-        pc.jumpHeight = 9;
         pc.groundTransform = Make("Feet", player.transform, -1).transform;
         pc.groundLayer = 1 << GroundLayer;
         player.AddComponent<PlayerTrigger>();
@@ -101,7 +100,7 @@ public static class GameScene
         Box(heart, new Vector3(0.5f, 0.5f, 0.5f), true);
         Bob(heart, 0.5f, 2);
 
-        var vine = Make("Vine", level.transform, 3.5f, -3, "branch");
+        var vine = Make("Vine", Make("Canopy", level.transform, 3.5f, -3).transform, 0, 0, "branch");
         Box(vine, new Vector3(0.6f, 2, 0.6f), true);
         var root = vine.AddComponent<Root>();
         root.yUpAdd = 1.5f;

@@ -13,6 +13,7 @@ public class PlayerController : MonoBehaviour
     bool groundedPlayer;
     public bool stopLoop = true;
     bool inAir;
+    bool jumpQueued;
     public enum PlayerState
     {
         idle,
@@ -94,7 +95,7 @@ public class PlayerController : MonoBehaviour
             gameObject.transform.forward = move;
 
         //jump when grounded
-        if (Input.GetButtonDown("Jump") && isGrounded){Jump(move);}
+        if (Input.GetButtonDown("Jump") && isGrounded && !jumpQueued){Jump(move);}
         // inAir records that the player has left the ground. isGrounded is still true on the
         // frames right after a jump, so Landing must wait for it.
         if (playerState == PlayerState.Jump && !isGrounded)
@@ -144,9 +145,9 @@ public class PlayerController : MonoBehaviour
         {
             animancerController.RunningJumpStartAnimaiton();
             playerState = PlayerState.Jump;
-            // Upward speed is sqrt(jumpHeight): jumpHeight 1 gives 1 unit/s and jumpHeight 4 gives
-            // 2. Gravity then reduces it each frame.
-            playerVelocity.y += Mathf.Sqrt(jumpHeight);
+            // Upward speed sqrt(-2 * gravityValue * jumpHeight) lifts the player by jumpHeight.
+            // Gravity then reduces it each frame.
+            playerVelocity.y += Mathf.Sqrt(jumpHeight * -2f * gravityValue);
             jumpType = JumpType.RunJump;
         }
         else
@@ -155,9 +156,11 @@ public class PlayerController : MonoBehaviour
 
             // The idle jump applies its velocity after 0.5 s so the wind-up animation plays first.
             // The state stays unchanged until then, so Landing cannot fire early.
+            jumpQueued = true;
             DOVirtual.DelayedCall(0.5f, () =>
             {
-                playerVelocity.y += Mathf.Sqrt(jumpHeight);
+                jumpQueued = false;
+                playerVelocity.y += Mathf.Sqrt(jumpHeight * -2f * gravityValue);
                 playerState = PlayerState.Jump;
                 jumpType = JumpType.idleJump;
             });

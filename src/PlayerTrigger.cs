@@ -44,6 +44,8 @@ public class PlayerTrigger : MonoBehaviour
         
         if (other.TryGetComponent(out Enemy enemy))
         {
+            if (gameOver) return;
+            gameOver = true;
             enemy.Attack();
             PlayerController.instance.stopLoop = true;
             // Input stops at once; LevelFail follows 0.4 s later so the enemy attack can play.

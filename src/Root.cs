@@ -17,6 +17,7 @@ public class Root : MonoBehaviour
     Tweener downTween;
     Tweener rotationTween;
     Tweener forwardTween;
+    Tween delayedCall;
 
     public TailAnimator2 tailAnimator;
     public GameObject simpleBranch;
@@ -39,14 +40,14 @@ public class Root : MonoBehaviour
     /// </summary>
     void OnGameOver()
     {
-       GameObject simplePart =  Instantiate(simpleBranch, initPos,transform.rotation);
+       GameObject simplePart =  Instantiate(simpleBranch, transform.parent.TransformPoint(initPos),transform.rotation);
        simplePart.transform.parent = LevelManager.instance.currentLevel.transform;
        // Deactivating runs OnDisable, which kills the tweens and unsubscribes from LevelFail.
        gameObject.SetActive(false);
     }
     void Awake()
     {
-        initPos = transform.position;
+        initPos = transform.localPosition;
         Down();
         // Yoyo loops move forever between the starting x and xAdd beyond it.
         forwardTween = transform.DOLocalMoveX(xAdd + initPos.x, xMovementTime).SetLoops(-1, LoopType.Yoyo);
@@ -66,7 +67,7 @@ public class Root : MonoBehaviour
     {
         downTween = transform.DOLocalMoveY(initPos.y, yMovementTime).OnComplete(() =>
         {
-            DOVirtual.DelayedCall(delay, Down);
+            delayedCall = DOVirtual.DelayedCall(delay, Down);
         });
     }
 
@@ -74,7 +75,7 @@ public class Root : MonoBehaviour
     {
         upTween = transform.DOLocalMoveY(initPos.y - yUpAdd, yMovementTime).OnComplete(() =>
         {
-            DOVirtual.DelayedCall(delay, Up);
+            delayedCall = DOVirtual.DelayedCall(delay, Up);
         });
     }
 
@@ -84,5 +85,6 @@ public class Root : MonoBehaviour
         upTween.Kill();
         forwardTween.Kill();
         downTween.Kill();
+        delayedCall.Kill();
     }
 }

@@ -75,7 +75,7 @@ public class SoundManager : MonoBehaviour
         source.pitch = getSound.pitch;
         footSource.pitch = getSound.pitch;
         // PlayOneShot lets overlapping sounds play without cutting each other off.
-        footSource.PlayOneShot(getSound.clip);
+        footSource.PlayOneShot(getSound.clip, getSound.volume);
     }
 
     public void PlayVfxUpgrade()

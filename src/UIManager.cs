@@ -84,7 +84,7 @@ public Button gameStartBtn;
     {
         if (refs.inGameCanvasGroup)
         {
-            refs.inGameCanvasGroup.DOFade(0,0.2f).OnComplete(()=>refs.inGameCanvasGroup.gameObject.SetActive(true));
+            refs.inGameCanvasGroup.DOFade(0,0.2f).OnComplete(()=>refs.inGameCanvasGroup.gameObject.SetActive(false));
         }
     }
     public void HideStartPanel()

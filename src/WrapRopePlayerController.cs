@@ -11,7 +11,7 @@ public class WrapRopePlayerController : MonoBehaviour
         rb = GetComponent<Rigidbody>();
     }
 
-    void Update()
+    void FixedUpdate()
     {
         Vector3 forceDir = Vector3.zero;
         if(Input.GetKey(KeyCode.W)) 

@@ -195,6 +195,8 @@ public class Transform : Component
         set => localPosition = parent ? value - parent.position : value;
     }
 
+    public Vector3 TransformPoint(Vector3 local) => position + local;
+
     public Vector3 localEulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 
     // Faces a direction by turning about Y.
@@ -210,7 +212,8 @@ public static class Engine
 {
     internal static List<Object> pending = new();
 
-    // One frame: Start for new behaviours, Update in order, the physics step, the deferred destroys.
+    // One frame: Start for new behaviours, FixedUpdate then Update in order, the one physics step,
+    // the deferred destroys.
     public static void RunFrame(float deltaTime)
     {
         Input.NextFrame();
@@ -223,6 +226,8 @@ public static class Engine
                 b.started = true;
                 b.Call("Start");
             }
+        foreach (var b in behaviours)
+            if (b.on) b.Call("FixedUpdate");
         foreach (var b in behaviours)
             if (b.on) b.Call("Update");
         Physics.Step(deltaTime);
@@ -326,7 +331,7 @@ public class AudioSource : Component
     public float volume = 1, pitch = 1;
     public AudioClip clip;
     public void Play() => PlayOneShot(clip);
-    public void PlayOneShot(AudioClip clip) => Console.WriteLine($"sound: {clip.name}");
+    public void PlayOneShot(AudioClip clip, float volumeScale = 1) => Console.WriteLine($"sound: {clip.name}");
 }
 
 public class ParticleSystem : Component

@@ -36,7 +36,9 @@ public class LevelTests : SceneTest
         Assert.True(Player.stopLoop);
         Assert.False(Player.GetComponent<Rigidbody>().isKinematic);
         Assert.False(vine.activeSelf);
-        Assert.Same(LevelManager.instance.currentLevel.transform, GameObject.Find("StillBranch").transform.parent);
+        var still = GameObject.Find("StillBranch").transform;
+        Assert.Same(LevelManager.instance.currentLevel.transform, still.parent);
+        Assert.Equal(new Vector3(0, 3.5f, -3), still.position);
         Assert.Contains("sound: gameover", output.ToString());
     }
 
@@ -100,7 +102,7 @@ public class LevelTests : SceneTest
         Assert.Equal(start.y, vine.position.y, 2);
         vine.gameObject.SetActive(false);
         var still = vine.position;
-        Do("hold none 10");
+        Do("hold none 30");
         Assert.Equal(still, vine.position);
     }
 

@@ -19,13 +19,13 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void J4_AStandingJumpRisesAfterHalfASecondAndLandsOnTheFinalClip()
+    public void J4_AStandingJumpRisesAfterHalfASecondByJumpHeightOnceAndLandsOnTheFinalClip()
     {
-        Do("hold Space 1", "hold none 13");
+        Do("hold Space 1", "hold none 1", "hold Space 1", "hold none 11");
         Assert.Equal("jumpStart", Anim);
         Assert.Equal(1, Y, 3);
-        Do("hold none 3");
-        Assert.True(Y > 1);
+        Do("hold none 15");
+        Assert.Equal(1 + Player.jumpHeight, Y, 0);
         Do("hold none 30");
         Assert.Equal(1, Y, 3);
         Assert.Equal("jumpFinal", Anim);
