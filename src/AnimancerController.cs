@@ -17,10 +17,10 @@ public class AnimancerController : MonoBehaviour
     
     public ClipTransition DeathClip;
 
-    public ANimationSttae animationState;
+    public AnimationState animationState;
 
     AnimancerState _axeAnimation;
-    public enum ANimationSttae
+    public enum AnimationState
     {
         none,
         idle,
@@ -105,7 +105,7 @@ public class AnimancerController : MonoBehaviour
         animancerComponent.Play(jumpStartClip, 0.15f, FadeMode.FromStart);
     }
 
-    public void RunningJumpStartAnimaiton()
+    public void RunningJumpStartAnimation()
     {
         animancerComponent.Play(runningJumpStartTransition, 0.15f, FadeMode.FromStart);
     }

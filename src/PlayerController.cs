@@ -143,7 +143,7 @@ public class PlayerController : MonoBehaviour
         // Any horizontal input on the jump frame makes this a running jump.
         if (i_move.z != 0)
         {
-            animancerController.RunningJumpStartAnimaiton();
+            animancerController.RunningJumpStartAnimation();
             playerState = PlayerState.Jump;
             // Upward speed sqrt(-2 * gravityValue * jumpHeight) lifts the player by jumpHeight.
             // Gravity then reduces it each frame.

@@ -65,7 +65,7 @@ public class Root : MonoBehaviour
     /// </summary>
     void Up()
     {
-        downTween = transform.DOLocalMoveY(initPos.y, yMovementTime).OnComplete(() =>
+        upTween = transform.DOLocalMoveY(initPos.y, yMovementTime).OnComplete(() =>
         {
             delayedCall = DOVirtual.DelayedCall(delay, Down);
         });
@@ -73,7 +73,7 @@ public class Root : MonoBehaviour
 
     void Down()
     {
-        upTween = transform.DOLocalMoveY(initPos.y - yUpAdd, yMovementTime).OnComplete(() =>
+        downTween = transform.DOLocalMoveY(initPos.y - yUpAdd, yMovementTime).OnComplete(() =>
         {
             delayedCall = DOVirtual.DelayedCall(delay, Up);
         });

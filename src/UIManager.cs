@@ -39,7 +39,7 @@ public Button gameStartBtn;
     {
         EventsManager.LevelFail += OnLevelFailed;
        EventsManager.LevelStarted += OnLevelStarted;
-       EventsManager.LevelComplete += LevelCOmplete;
+       EventsManager.LevelComplete += OnLevelComplete;
     }
 
     private void OnLevelStarted()
@@ -51,7 +51,7 @@ public Button gameStartBtn;
     {
         EventsManager.LevelFail -= OnLevelFailed;
         EventsManager.LevelStarted -= OnLevelStarted;
-        EventsManager.LevelComplete -= LevelCOmplete;
+        EventsManager.LevelComplete -= OnLevelComplete;
     }
 
     private void OnLevelFailed()
@@ -63,7 +63,7 @@ public Button gameStartBtn;
 
     public void ShowFailPanel()
     {
-        TurnoffINgamePanel();
+        TurnOffInGamePanel();
        refs.levelFailCanvasGroup.gameObject.SetActive(true);
        refs.levelFailCanvasGroup.DOFade(1, props.showTime).SetEase(props.showEase);
     }
@@ -80,7 +80,7 @@ public Button gameStartBtn;
             refs.flash.DOFade(0, flashTime);
         }));
     }
-    void TurnoffINgamePanel()
+    void TurnOffInGamePanel()
     {
         if (refs.inGameCanvasGroup)
         {
@@ -89,7 +89,7 @@ public Button gameStartBtn;
     }
     public void HideStartPanel()
     {
-        TurnoffINgamePanel();
+        TurnOffInGamePanel();
         refs.StartPanelCanvasGroup.DOFade(0, props.showTime).SetEase(props.showEase).OnComplete((() => { refs.StartPanelCanvasGroup.gameObject.SetActive(false);}));
     }
 
@@ -124,7 +124,7 @@ public Button gameStartBtn;
         refs.gameRetryButton.onClick.AddListener(Retry);
     }
 
-    void LevelCOmplete()
+    void OnLevelComplete()
     {
         refs.LevelOCmpletePanel.gameObject.SetActive(true);
         refs.LevelOCmpletePanel.DOFade(1, 0.5f);
