@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Adds a Create menu entry for config assets; the type declares no fields.
 /// </summary>
-[CreateAssetMenuAttribute(fileName = "Data", menuName = "ScriptableObjects/gameConfig", order = 1)]
+[CreateAssetMenu(fileName = "Data", menuName = "ScriptableObjects/gameConfig", order = 1)]
 public class gameConfig : ScriptableObject
 {
 }

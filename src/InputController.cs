@@ -13,7 +13,7 @@ public class InputController : MonoBehaviour
 
     void KeyboardInput()
     {
-        if (Input.GetKeyDown((KeyCode.Escape)))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             // The null-conditional call skips when nothing is subscribed.
             Actions.OnEscape?.Invoke();

@@ -70,15 +70,15 @@ public Button gameStartBtn;
 
     void HideLevelFailedPanel()
     {
-       refs.levelFailCanvasGroup.DOFade(0, props.showTime).SetEase(props.showEase).OnComplete((() => { refs.levelFailCanvasGroup.gameObject.SetActive(false);}));
+       refs.levelFailCanvasGroup.DOFade(0, props.showTime).SetEase(props.showEase).OnComplete(() => { refs.levelFailCanvasGroup.gameObject.SetActive(false);});
     }
 
     void Flash()
     {
-        refs.flash.DOFade(1,flashTime).OnComplete((()=>
+        refs.flash.DOFade(1,flashTime).OnComplete(()=>
         {
             refs.flash.DOFade(0, flashTime);
-        }));
+        });
     }
     void TurnOffInGamePanel()
     {
@@ -90,13 +90,12 @@ public Button gameStartBtn;
     public void HideStartPanel()
     {
         TurnOffInGamePanel();
-        refs.StartPanelCanvasGroup.DOFade(0, props.showTime).SetEase(props.showEase).OnComplete((() => { refs.StartPanelCanvasGroup.gameObject.SetActive(false);}));
+        refs.StartPanelCanvasGroup.DOFade(0, props.showTime).SetEase(props.showEase).OnComplete(() => { refs.StartPanelCanvasGroup.gameObject.SetActive(false);});
     }
 
     public void Retry()
     {
-        int i = LevelManager.instance.level;
-        LevelManager.instance.loadLevel(i);
+        LevelManager.instance.loadLevel(LevelManager.instance.level);
         HideLevelFailedPanel();
         EventsManager.LevelStarted?.Invoke();
     }
