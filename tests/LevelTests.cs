@@ -7,7 +7,7 @@ public class LevelTests : SceneTest
     public LevelTests() => Do("click start");
 
     [Fact]
-    public void J5_TouchingTheStarCollectsIt()
+    public void TouchingTheStarCollectsIt()
     {
         var star = GameObject.Find("Star");
         Do("hold RightArrow 20");
@@ -18,7 +18,7 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void J6_TouchingTheVineFailsTheLevelOnce()
+    public void TouchingTheVineFailsTheLevelOnce()
     {
         int fails = 0;
         Action count = () => fails++;
@@ -43,7 +43,7 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void J7_TheEnemyAttacksStopsThePlayerAndFailsTheLevelLater()
+    public void TheEnemyAttacksStopsThePlayerAndFailsTheLevelLater()
     {
         Do("hold none 63", "hold LeftArrow 55");
         Assert.Equal("attack", Playing(GameObject.Find("Enemy").GetComponent<Enemy>().animancerComponent));
@@ -54,7 +54,7 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void J8_TouchingTheHeartCompletesTheLevel()
+    public void TouchingTheHeartCompletesTheLevel()
     {
         Do("hold RightArrow 110", "hold none 15");
         Assert.True(Refs.LevelOCmpletePanel.gameObject.activeSelf);
@@ -62,7 +62,7 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void J9_ThePlatformCarriesThePlayerUntilItLeaves()
+    public void ThePlatformCarriesThePlayerUntilItLeaves()
     {
         var platform = GameObject.Find("Platform").transform;
         Do("hold RightArrow 60");
@@ -76,7 +76,7 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void J10_RetryReloadsTheLevelAndTheFreshPlayerCanFailAgain()
+    public void RetryReloadsTheLevelAndTheFreshPlayerCanFailAgain()
     {
         Do("hold LeftArrow 30", "hold none 20");
         var failed = Player;
@@ -90,7 +90,7 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void J13_TheVineSwaysAndItsTweensStopWhenDisabled()
+    public void TheVineSwaysAndItsTweensStopWhenDisabled()
     {
         var vine = GameObject.Find("Vine").transform;
         var start = vine.position;
@@ -107,7 +107,7 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void J14_FollowKeepsItsOffsetAndTheHeartBobsUpToItsHeight()
+    public void FollowKeepsItsOffsetAndTheHeartBobsUpToItsHeight()
     {
         var follower = GameObject.Find("Follower").transform;
         var heart = GameObject.Find("Heart").transform;

@@ -7,7 +7,7 @@ public class PlayerTests : SceneTest
     string Anim => Playing(Player.animancerController.animancerComponent);
 
     [Fact]
-    public void J3_RunningMovesAlongZAtPlayerSpeedTurnsAndBlends()
+    public void RunningMovesAlongZAtPlayerSpeedTurnsAndBlends()
     {
         Do("hold LeftArrow 15");
         Assert.Equal(-1.5f, Z, 3);
@@ -19,7 +19,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void J4_AStandingJumpRisesAfterHalfASecondByJumpHeightOnceAndLandsOnTheFinalClip()
+    public void AStandingJumpRisesAfterHalfASecondByJumpHeightOnceAndLandsOnTheFinalClip()
     {
         Do("hold Space 1", "hold none 1", "hold Space 1", "hold none 11");
         Assert.Equal("jumpStart", Anim);
@@ -37,7 +37,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void J4_ARunningJumpRisesAtOnceAndLandsOnlyAfterLeavingTheGround()
+    public void ARunningJumpRisesAtOnceAndLandsOnlyAfterLeavingTheGround()
     {
         Do("hold RightArrow+Space 1");
         Assert.True(Y > 1);
@@ -53,7 +53,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void J11_StepPlaysAFootstepAtPitchOneAndNamedSoundsPlay()
+    public void StepPlaysAFootstepAtPitchOneAndNamedSoundsPlay()
     {
         SoundManager.instance.footSource.pitch = 2;
         Do("event Step");

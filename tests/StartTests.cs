@@ -5,7 +5,7 @@ using Xunit;
 public class StartTests : SceneTest
 {
     [Fact]
-    public void J1_TheSavedLevelLoadsTheCameraFollowsItAndGameManagerStaysSingle()
+    public void TheSavedLevelLoadsTheCameraFollowsItAndGameManagerStaysSingle()
     {
         Assert.Equal(0, PlayerPrefs.GetInt("level"));
         Assert.NotSame(LevelManager.instance.Levels[0], LevelManager.instance.currentLevel);
@@ -20,7 +20,7 @@ public class StartTests : SceneTest
     }
 
     [Fact]
-    public void J2_ThePlayerStaysPutUntilStartHidesTheStartPanel()
+    public void ThePlayerStaysPutUntilStartHidesTheStartPanel()
     {
         Do("hold RightArrow 10");
         Assert.Equal(0, Z);
@@ -31,7 +31,7 @@ public class StartTests : SceneTest
     }
 
     [Fact]
-    public void J12_EscapeRaisesOnEscapeAndInputKeepsTheAxes()
+    public void EscapeRaisesOnEscapeAndInputKeepsTheAxes()
     {
         int escapes = 0;
         Action count = () => escapes++;
@@ -43,7 +43,7 @@ public class StartTests : SceneTest
     }
 
     [Fact]
-    public void J15_KeysPushTheRopeBodyAtAccelerationInTheNormalizedDirection()
+    public void KeysPushTheRopeBodyAtAccelerationInTheNormalizedDirection()
     {
         var body = GameObject.Find("RopeBody").GetComponent<Rigidbody>();
         Do("hold W+D 3");

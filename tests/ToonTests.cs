@@ -4,7 +4,7 @@ using Xunit;
 public class ToonTests
 {
     [Fact]
-    public void J17_APropertySetsItsUniformAndKeywordsOnAMaterial()
+    public void APropertySetsItsUniformAndKeywordsOnAMaterial()
     {
         var material = new Material();
         var outline = new OutlineWidth();
